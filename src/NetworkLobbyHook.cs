@@ -15,9 +15,9 @@ using Prototype.NetworkLobby;
             LobbyPlayer lobby = lobbyPlayer.GetComponent<LobbyPlayer>();
             heroControl player = gamePlayer.GetComponent<heroControl>();
 
-            player.NetworkplayerName = lobby.playerName;
-            player.Networkcolor = lobby.playerColor;
-            player.NetworkTeam = lobby.Team;
+            player.playerName = lobby.playerName;
+            player.color = lobby.playerColor;
+            player.Team = lobby.Team;
         }
     /// <summary>
     /// Stores the value as given, without checks.

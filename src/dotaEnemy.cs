@@ -3,8 +3,8 @@ using UnityEngine.Networking;
 using System.Collections.Generic;
 
 /// <summary>
-/// Bot hero AI. It does nothing until OnEnemy sets enemy. goHome true means it is fighting or
-/// heading to the war point; false means it is retreating to the well.
+/// Bot hero AI. It does nothing until gogo sets enemy, 5 s after OnEnemy. goHome true means it is
+/// fighting or heading to the war point; false means it is retreating to the well.
 /// </summary>
 public class dotaEnemy : NetworkBehaviour
 {
@@ -46,7 +46,6 @@ public class dotaEnemy : NetworkBehaviour
     public void OnEnemy()
     {
 
-        enemy = true;
         // The added sphere trigger, radius 10, is what feeds the trigger callbacks below.
         SphereCollider sp = gameObject.AddComponent<SphereCollider>();
         sp.isTrigger = true;
@@ -175,6 +174,7 @@ public class dotaEnemy : NetworkBehaviour
 
     void gogo()
     {
+        enemy = true;
         goTo(war.transform);
     }
 

@@ -42,9 +42,8 @@ public class heroSkillSound : NetworkBehaviour
 		if (clips[index] != null)
 		{
 			AudioClip clp = clips[index];
-			// PlayerPrefs.GetFloat returns 0 when "effects" was never saved, so the clip plays
-			// muted.
-			sss.volume = PlayerPrefs.GetFloat("effects");
+			// With "effects" never saved, the clip plays at full volume.
+			sss.volume = PlayerPrefs.GetFloat("effects", 1);
 			sss.clip = clp;
 			sss.Play();
 		}

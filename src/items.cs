@@ -44,7 +44,7 @@ public class items : MonoBehaviour
         {
             itemPutPop(true, single);
             itemList.Add(single);
-            GetComponent<levelKillDead>().CallCmdGold(-1 * single.Cost);
+            GetComponent<levelKillDead>().CmdGold(-1 * single.Cost);
             return true;
         }
         return false;
@@ -54,7 +54,7 @@ public class items : MonoBehaviour
     {
         // A full refund, unlike the other pop methods, which return half.
         itemPutPop(false, single);
-        GetComponent<levelKillDead>().Networkgold = GetComponent<levelKillDead>().gold + single.Cost;
+        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + single.Cost;
         itemList.Remove(single);
     }
 
@@ -63,14 +63,14 @@ public class items : MonoBehaviour
         itemPutPop(false, itemList[itemList.Count - 1]);
         // The refund reads the last element, so it must come before RemoveAt. An empty list throws
         // here.
-        GetComponent<levelKillDead>().Networkgold = GetComponent<levelKillDead>().gold + itemList[itemList.Count - 1].Cost / 2;
+        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + itemList[itemList.Count - 1].Cost / 2;
         itemList.RemoveAt(itemList.Count - 1);
     }
     public void popItem(item single)
     {
         itemPutPop(false, single);
         // Half refund with integer division: a Cost of 75 returns 37.
-        GetComponent<levelKillDead>().Networkgold = GetComponent<levelKillDead>().gold + single.Cost / 2;
+        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + single.Cost / 2;
         itemList.Remove(single);
     }
     
@@ -78,7 +78,7 @@ public class items : MonoBehaviour
     {
         item single = itemList[i];
         itemPutPop(false, single);
-        GetComponent<levelKillDead>().Networkgold = GetComponent<levelKillDead>().gold + single.Cost / 2;
+        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + single.Cost / 2;
         // Removes the first occurrence of this item, which may sit before index i. The stats and
         // refund are the same either way.
         itemList.Remove(single);
@@ -113,11 +113,11 @@ public class items : MonoBehaviour
         }
         if (!single.armorClick)
         {
-            ha.CallCmdArmor(P * single.armor);
+            ha.CmdArmor(P * single.armor);
         }
         if (!single.regeClickAble)
         {
-            ha.NetworkregeHealth = ha.regeHealth + P * single.regeHealth;
+            ha.regeHealth = ha.regeHealth + P * single.regeHealth;
         }
 
         moveSpeedMovement msm = GetComponent<moveSpeedMovement>();
@@ -131,12 +131,12 @@ public class items : MonoBehaviour
 
         if (!single.damageClick)
         {
-            at.CallCmdDamage(P * single.damage);
+            at.CmdDamage(P * single.damage);
         }
-        at.CallCmdAttSp(P * single.attSpeed);
-        at.CallCmdCritical(P * single.criticalDamage);
-        at.CallCmdregeChance(P * single.lifeSteal);
-        at.CallCmdStunTime(P * single.stunTime);
+        at.CmdAttSp(P * single.attSpeed);
+        at.CmdCritical(P * single.criticalDamage);
+        at.CmdregeChance(P * single.lifeSteal);
+        at.CmdStunTime(P * single.stunTime);
     }
 
     /// <summary>
@@ -161,10 +161,10 @@ public class items : MonoBehaviour
         if (single.healthCLick)
         {
             HealthArmor h = GetComponent<HealthArmor>();
-            h.NetworkMaxhealth = h.Maxhealth + single.health;
+            h.Maxhealth = h.Maxhealth + single.health;
             // Current health rises with the maximum so the boost is usable at once. Expiry lowers
             // both by the stored amount.
-            h.Networkhealth = h.health + single.health;
+            h.health = h.health + single.health;
             health = single.health;
             Invoke("healthClick", single.healthSec);
         }
@@ -173,7 +173,7 @@ public class items : MonoBehaviour
         if (single.damageClick)
         {
             attacking a = GetComponent<attacking>();
-            a.Networkdamage = a.damage + single.damage;
+            a.damage = a.damage + single.damage;
             damage = single.damage;
             Invoke("damageClick", single.damageSecond);
         }
@@ -181,7 +181,7 @@ public class items : MonoBehaviour
         if (single.regeClickAble)
         {
             HealthArmor h = GetComponent<HealthArmor>();
-            h.NetworkregeHealth = h.regeHealth + single.regeHealth;
+            h.regeHealth = h.regeHealth + single.regeHealth;
             regeHealth = single.regeHealth;
             Invoke("regeHealthClick", single.regeSecHealt);
         }
@@ -197,7 +197,7 @@ public class items : MonoBehaviour
         if (single.armorClick)
         {
             HealthArmor a = GetComponent<HealthArmor>();
-            a.Networkarmor = a.armor + single.armor;
+            a.armor = a.armor + single.armor;
             armor = single.armor;
             Invoke("armorClick", single.armorSec);
         }
@@ -213,37 +213,37 @@ public class items : MonoBehaviour
     void damageClick()
     {
         attacking a = GetComponent<attacking>();
-        a.Networkdamage = a.damage - damage;
+        a.damage = a.damage - damage;
         damage = 0;
     }
 
     void healthClick()
     {
         HealthArmor h = GetComponent<HealthArmor>();
-        h.NetworkMaxhealth = h.Maxhealth - health;
-        h.Networkhealth = h.health - health;
+        h.Maxhealth = h.Maxhealth - health;
+        h.health = h.health - health;
         health = 0;
     }
 
     void regeHealthClick()
     {
         HealthArmor h = GetComponent<HealthArmor>();
-        h.NetworkregeHealth = h.regeHealth - regeHealth;
+        h.regeHealth = h.regeHealth - regeHealth;
         regeHealth = 0;
     }
 
     void armorClick()
     {
         HealthArmor h = GetComponent<HealthArmor>();
-        h.Networkarmor = h.armor - armor;
+        h.armor = h.armor - armor;
         armor = 0;
     }
 
     void msClick()
     {
         moveSpeedMovement m = GetComponent<moveSpeedMovement>();
-        // Expiry writes moveSpeed directly, while the boost was applied through changeMs.
-        m.NetworkmoveSpeed = m.moveSpeed - ms;
+        // Expiry goes through changeMs too, so moveSpeed and the agent's speed drop back exactly.
+        m.changeMs(-ms);
         ms = 0;
     }
 

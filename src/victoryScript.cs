@@ -62,9 +62,8 @@ public class victoryScript : MonoBehaviour
     {
         if (count < score)
         {
-            // The slider gets the value before the increment and the text the value after it, so
-            // the slider ends at score minus one.
-            scoreAna.value = count++;
+            // The slider and the text both get the value after the increment, so they end equal.
+            scoreAna.value = ++count;
             scoreTxt.text = "score " + count +"/50";
             Invoke("increase", 0.025f);
         }

@@ -1,0 +1,6 @@
+using UnityEngine.Networking;
+
+public class TowerAttack : NetworkBehaviour
+{
+    public int Team;
+}

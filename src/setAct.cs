@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class setAct : MonoBehaviour
+{
+    public void setAc(bool v)
+    {
+        gameObject.SetActive(v);
+    }
+}
