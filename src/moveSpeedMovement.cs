@@ -58,7 +58,7 @@ public class moveSpeedMovement : NetworkBehaviour {
     public void CmdSlowed(float ms)
     {
         RpcStunned(ms);
-        if (isClient)
+        if (!isClient)
         {
             st(ms);
         }

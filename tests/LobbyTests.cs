@@ -1,21 +1,10 @@
 using UnityEngine;
-using UnityEngine.Networking;
-using Prototype.NetworkLobby;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class LobbyTests
+public class LobbyTests : Game
 {
-    public LobbyTests()
-    {
-        Engine.Reset();
-        NetworkServer.active = true;
-        GameObject lobby = new GameObject("LobbyManager");
-        lobby.AddComponent<LobbyManager>();
-        lobby.AddComponent<NetworkLobbyHook>();
-    }
-
     [Fact]
     public void lobbyPlayerChoicesReachTheHero()
     {
