@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.Networking;
+using UnityEngine.UI;
 using Prototype.NetworkLobby;
 
 /// <summary>
@@ -33,4 +34,54 @@ public class Game
     }
 
     protected static int health(GameObject g) => g.GetComponent<HealthArmor>().health;
+
+    // The scene's skill bar, which the local player's hero fills at start.
+    protected static skillUi skillBar()
+    {
+        skillUi ui = new GameObject("skillUi").AddComponent<skillUi>();
+        ui.addSkillBtns = new GameObject("addSkillBtns");
+        ui.addCounts = new GameObject("addCounts");
+        ui.icons = new Image[3];
+        ui.tiledImages = new TiledImage[3];
+        ui.skills = new skill[3];
+        ui.skillBtns = new GameObject[3];
+        ui.addGreenBtns = new GameObject[3];
+        ui.avialableText = new GameObject[3];
+        ui.skillCount = new Text[3];
+        for (int i = 0; i < 3; i++)
+        {
+            ui.icons[i] = new GameObject("icon" + i).AddComponent<Image>();
+            ui.tiledImages[i] = new GameObject("overlay" + i).AddComponent<TiledImage>();
+            ui.tiledImages[i].image = ui.tiledImages[i].gameObject.AddComponent<Image>();
+            ui.skillBtns[i] = new GameObject("skill" + i);
+            ui.addGreenBtns[i] = new GameObject("add" + i);
+            ui.avialableText[i] = new GameObject("text" + i);
+            ui.avialableText[i].AddComponent<Text>();
+            ui.skillCount[i] = new GameObject("count" + i).AddComponent<Text>();
+        }
+        return ui;
+    }
+
+    // The local player's hero with three usable skills of two levels, after its first frame.
+    protected static GameObject caster(float x)
+    {
+        skillBar();
+        GameObject hero = foe("Caster", 1, x);
+        hero.AddComponent<heroSkillSound>().clips = new AudioClip[3];
+        skills sk = hero.AddComponent<skills>();
+        sk.fireStartTrans = hero.transform;
+        sk.Range = 5;
+        sk._skills = new skill[3];
+        for (int i = 0; i < 3; i++)
+        {
+            sk._skills[i] = hero.AddComponent<skill>();
+            sk._skills[i].index = i;
+            sk._skills[i].useable = true;
+            sk._skills[i].levelLimit = 2;
+            sk._skills[i].coolDown = new float[] { 4, 3 };
+        }
+        NetworkBehaviour.localPlayer = hero;
+        run(0.02f);
+        return hero;
+    }
 }
