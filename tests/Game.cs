@@ -62,7 +62,8 @@ public class Game
         return ui;
     }
 
-    // The local player's hero with three usable skills of two levels, after its first frame.
+    // The local player's hero with two usable skills and a passive one, of two levels each, after
+    // its first frame.
     protected static GameObject caster(float x)
     {
         skillBar();
@@ -76,7 +77,8 @@ public class Game
         {
             sk._skills[i] = hero.AddComponent<skill>();
             sk._skills[i].index = i;
-            sk._skills[i].useable = true;
+            sk._skills[i].useable = i < 2;
+            sk._skills[i].icon = new Sprite();
             sk._skills[i].levelLimit = 2;
             sk._skills[i].coolDown = new float[] { 4, 3 };
         }
