@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Overlay on a skill button: yellow while the skill waits for its target, a dark fill that runs
+/// Overlay on a skill button: yellow while the skill waits for its target, a grey fill that runs
 /// down over the cooldown, grey for good on a passive skill.
 /// </summary>
 public class TiledImage : MonoBehaviour
@@ -22,6 +22,7 @@ public class TiledImage : MonoBehaviour
     {
         image.color = Color.yellow;
         image.fillAmount = 1;
+        coolDown = 0;
     }
 
     public void cancel()

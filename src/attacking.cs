@@ -48,9 +48,9 @@ public class attacking : NetworkBehaviour
             target.GetComponent<heroControl>().stunStart(stunTime);
         }
         target.GetComponent<HealthArmor>().DeductHealth(hit, gameObject, false);
-        HealthArmor own = GetComponent<HealthArmor>();
         if (regeChance > 0)
         {
+            HealthArmor own = GetComponent<HealthArmor>();
             own.health = System.Math.Min(own.Maxhealth, own.health + hit * regeChance / 100);
         }
     }
