@@ -35,7 +35,7 @@ static class Program
                 Console.WriteLine("t = " + frame / 50 + " s");
                 foreach (GameObject u in units)
                     Console.WriteLine(u ? string.Format("  {0,-10} health {1,4}  at {2}  target {3}", u.name,
-                        u.GetComponent<HealthArmor>().health, u.transform.position, target(u)) : "  (destroyed)");
+                        u.GetComponent<HealthArmor>().health, u.transform.position, target(u)) : "  " + u.name + " destroyed");
             }
         }
     }
