@@ -71,11 +71,12 @@ namespace UnityEngine
         // A trigger holds every other live object with a Collider within its radius.
         static void triggers()
         {
-            foreach (GameObject g in objects.ToList())
+            List<GameObject> scene = objects.ToList();
+            foreach (GameObject g in scene)
             {
                 var trigger = (Collider)g.components.Find(c => c is Collider col && col.isTrigger);
                 float radius = trigger is SphereCollider sphere ? sphere.radius : 0;
-                foreach (GameObject o in objects.ToList())
+                foreach (GameObject o in scene)
                 {
                     Collider other = o.GetComponent<Collider>();
                     bool now = o != g && trigger != null && other != null && g.live && o.live
