@@ -199,7 +199,7 @@ public class creepsControl : NetworkBehaviour
         GameObject obj = null;
         foreach (GameObject her in enteredHeros)
         {
-            if (her != null)
+            if (her != null && (her.GetComponent<heroControl>() == null || her.GetComponent<HealthArmor>().juggerHealth || her.GetComponent<heroControl>().canCont))
             {
                 // While Tower is set, the next live entry is taken whatever its distance, and its
                 // kind resets Tower. Example: with Tower false and [tower at 5, minion at 8], the

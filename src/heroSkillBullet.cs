@@ -86,7 +86,6 @@ public class heroSkillBullet : NetworkBehaviour
         else if (allType && !dawtBool)
         {
             allAttack();
-            DestroyThis();
 
         }
         else if (!dawtBool)
@@ -172,7 +171,7 @@ public class heroSkillBullet : NetworkBehaviour
         NetworkServer.Destroy(gameObject);
     }
 
-    [Command]
+    [Server]
     void CmdcrePar()
     {
         GameObject par = Instantiate(particle, transform.position, Quaternion.identity) as GameObject;

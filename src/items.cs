@@ -54,7 +54,7 @@ public class items : MonoBehaviour
     {
         // A full refund, unlike the other pop methods, which return half.
         itemPutPop(false, single);
-        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + single.Cost;
+        GetComponent<levelKillDead>().CmdGold(single.Cost);
         itemList.Remove(single);
     }
 
@@ -63,14 +63,14 @@ public class items : MonoBehaviour
         itemPutPop(false, itemList[itemList.Count - 1]);
         // The refund reads the last element, so it must come before RemoveAt. An empty list throws
         // here.
-        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + itemList[itemList.Count - 1].Cost / 2;
+        GetComponent<levelKillDead>().CmdGold(itemList[itemList.Count - 1].Cost / 2);
         itemList.RemoveAt(itemList.Count - 1);
     }
     public void popItem(item single)
     {
         itemPutPop(false, single);
         // Half refund with integer division: a Cost of 75 returns 37.
-        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + single.Cost / 2;
+        GetComponent<levelKillDead>().CmdGold(single.Cost / 2);
         itemList.Remove(single);
     }
     
@@ -78,7 +78,7 @@ public class items : MonoBehaviour
     {
         item single = itemList[i];
         itemPutPop(false, single);
-        GetComponent<levelKillDead>().gold = GetComponent<levelKillDead>().gold + single.Cost / 2;
+        GetComponent<levelKillDead>().CmdGold(single.Cost / 2);
         // Removes the first occurrence of this item, which may sit before index i. The stats and
         // refund are the same either way.
         itemList.Remove(single);
@@ -140,9 +140,8 @@ public class items : MonoBehaviour
     }
 
     /// <summary>
-    /// Each timed stat keeps a single stored amount. Using a second boost of the same stat before
-    /// the first expires overwrites it, and each expiry subtracts whatever is stored and then
-    /// zeroes it.
+    /// Each timed stat keeps a single stored amount. A second boost of the same stat before the
+    /// first expires adds to it, and each expiry subtracts whatever is stored and then zeroes it.
     /// </summary>
     public void itemClicked(item single)
     {
@@ -165,7 +164,7 @@ public class items : MonoBehaviour
             // Current health rises with the maximum so the boost is usable at once. Expiry lowers
             // both by the stored amount.
             h.health = h.health + single.health;
-            health = single.health;
+            health += single.health;
             Invoke("healthClick", single.healthSec);
         }
 
@@ -174,7 +173,7 @@ public class items : MonoBehaviour
         {
             attacking a = GetComponent<attacking>();
             a.damage = a.damage + single.damage;
-            damage = single.damage;
+            damage += single.damage;
             Invoke("damageClick", single.damageSecond);
         }
 
@@ -182,7 +181,7 @@ public class items : MonoBehaviour
         {
             HealthArmor h = GetComponent<HealthArmor>();
             h.regeHealth = h.regeHealth + single.regeHealth;
-            regeHealth = single.regeHealth;
+            regeHealth += single.regeHealth;
             Invoke("regeHealthClick", single.regeSecHealt);
         }
 
@@ -190,7 +189,7 @@ public class items : MonoBehaviour
         {
             moveSpeedMovement m = GetComponent<moveSpeedMovement>();
             m.changeMs(single.moveSp);
-            ms = single.moveSp;
+            ms += single.moveSp;
             Invoke("msClick", single.msSec);
         }
 
@@ -198,7 +197,7 @@ public class items : MonoBehaviour
         {
             HealthArmor a = GetComponent<HealthArmor>();
             a.armor = a.armor + single.armor;
-            armor = single.armor;
+            armor += single.armor;
             Invoke("armorClick", single.armorSec);
         }
         // This only drops the item from the list. It gives no refund and reverses no stats.

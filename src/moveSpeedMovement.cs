@@ -25,7 +25,7 @@ public class moveSpeedMovement : NetworkBehaviour {
 		{
 			UpdateServer();
 		}
-		if(!isLocalPlayer)
+		if(!isLocalPlayer || isServer)
 		{
 			return;
 		}

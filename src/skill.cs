@@ -217,7 +217,7 @@ public class skill : NetworkBehaviour {
             }
             if (coolDown.Length>0)
             {
-                str += "Cooldown : " + coolDown[level+1] + "\n";
+                str += "Cooldown : " + (coolDown.Length==1?coolDown[0]:coolDown[level+1]) + "\n";
             }
             if (damage.Length>0)
             {

@@ -35,6 +35,10 @@ public class UiTests : Game
         Assert.Equal("1", bar.skillCount[0].text);
         Assert.Equal("Click to use\nCooldown : 3\n", bar.avialableText[0].GetComponent<Text>().text);
         Assert.Equal(313.152f, bar.avialableText[0].transform.localRotation.eulerAngles.z, 2);
+        bar.skills[1].coolDown = new float[] { 4 };
+        bar.skills[1].upLevel();
+        bar.updateSkill();
+        Assert.Equal("Click to use\nCooldown : 4\n", bar.avialableText[1].GetComponent<Text>().text);
         bar.clickSkillButton(2);
         Assert.False(hero.GetComponent<heroControl>().skillCliked);
         bar.skills[0].coolDownBool = false;
@@ -153,6 +157,11 @@ public class UiTests : Game
         moveSpeedMovement ms = hero.GetComponent<moveSpeedMovement>();
         Assert.Equal((1000, 1000, 50, 3, 4f, 4f, 4), (ha.Maxhealth, ha.health, hero.GetComponent<attacking>().damage, ha.regeHealth, ms.moveSpeed, ms.agent.speed, ha.armor));
         run(2.1f);
+        Assert.Equal((900, 900, 40, 0, 3.5f, 3.5f, 0), (ha.Maxhealth, ha.health, hero.GetComponent<attacking>().damage, ha.regeHealth, ms.moveSpeed, ms.agent.speed, ha.armor));
+        inv.itemClicked(boost);
+        run(1);
+        inv.itemClicked(boost);
+        run(3.1f);
         Assert.Equal((900, 900, 40, 0, 3.5f, 3.5f, 0), (ha.Maxhealth, ha.health, hero.GetComponent<attacking>().damage, ha.regeHealth, ms.moveSpeed, ms.agent.speed, ha.armor));
     }
 

@@ -35,6 +35,7 @@ public class UnitTests : Game
         int left = health(dead);
         run(2);
         Assert.Equal(left, health(dead));
+        Assert.True(creep.target == null);
         Assert.Equal(lane, minion.GetComponent<moveSpeedMovement>().target);
 
         creep.nextFlag(Scene.point("next", -10).transform);
