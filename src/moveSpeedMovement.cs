@@ -50,33 +50,33 @@ public class moveSpeedMovement : NetworkBehaviour {
 		}else
 			character.Move(Vector3.zero, false, false);
 	}
-	public void slowStart(float ms)
+	public void slowStart(float sec)
 	{
-        CmdSlowed(ms);
+        CmdSlowed(sec);
     }
     [Command]
-    public void CmdSlowed(float ms)
+    public void CmdSlowed(float sec)
     {
-        RpcStunned(ms);
+        RpcSlowed(sec);
         if (!isClient)
         {
-            st(ms);
+            slow(sec);
         }
     }
     [ClientRpc]
-    void RpcStunned(float ms)
+    void RpcSlowed(float sec)
     {
-        st(ms);
+        slow(sec);
     }
 
-    void st(float sec)
+    void slow(float sec)
     {
         agent.speed -= 0.5f;
-        Invoke("stunnedFalse", sec);
+        Invoke("slowEnd", sec);
 
     }
 
-    void stunnedFalse()
+    void slowEnd()
     {
         agent.speed += 0.5f;
     }
