@@ -175,9 +175,9 @@ public class skill : NetworkBehaviour {
         {
             GetComponent<heroControl>().colorchangeStart(shuudUseTime);
         }
-        CmdUUU();
+        shuudUseAdd();
     }
-    void CmdUUU()
+    void shuudUseAdd()
     {
         armorPlus = (armor.Length>0?armor[level]:0);
         GetComponent<HealthArmor>().CmdArmor((int)armorPlus);
@@ -191,7 +191,7 @@ public class skill : NetworkBehaviour {
         slowPlus = slow.Length>0?slow[level]:0;
         GetComponent<moveSpeedMovement>().changeMs((int)slowPlus);
 
-        base.Invoke("shuudUseDes",shuudUseTime);
+        Invoke("shuudUseDes",shuudUseTime);
     }
     void shuudUseDes()
     {
