@@ -126,7 +126,7 @@ public class skills : NetworkBehaviour {
     }
 
     [Command]
-    public void CmdAttack(float x,float y,float z,int ind,int damage, float slow, GameObject ttt)
+    public void CmdAttack(float x,float y,float z,int ind,int damage, float slow, GameObject target)
     {
         Debug.Log("CMdAttack " + ind);
         if (ind < 0 || ind >= _skills.Length)
@@ -173,7 +173,7 @@ public class skills : NetworkBehaviour {
         }
         heroSkillBullet hsb= bullet.GetComponent<heroSkillBullet>();
         hsb.owner1 = gameObject;
-        hsb.target = ttt;
+        hsb.target = target;
         hsb.damage = damage;
         hsb.slow = slow;
         NetworkServer.Spawn(bullet);
