@@ -57,7 +57,7 @@ public class heroSkillBullet : NetworkBehaviour
         {
             if (target != null)
             {
-                Vector3 pos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z);
+                Vector3 pos = target.transform.position;
                 transform.position = Vector3.MoveTowards(transform.position, pos, step);
                 // The daga branch hits on strictly less than rangeOirtoh, while the plain chase
                 // below hits at range or closer.
@@ -92,7 +92,7 @@ public class heroSkillBullet : NetworkBehaviour
         {
             if (target != null)
             {
-                Vector3 pos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z);
+                Vector3 pos = target.transform.position;
                 transform.position = Vector3.MoveTowards(transform.position, pos, step);
                 if (Vector3.Distance(pos, transform.position) <= range)
                 {
@@ -144,7 +144,6 @@ public class heroSkillBullet : NetworkBehaviour
         // The first tick fires at once, then every 0.5 s. With dawtCount 4, ticks land at 0, 0.5,
         // 1.0 and 1.5 s, and the fourth one destroys the bullet.
         InvokeRepeating("dawt", 0f, 0.5F);
-        dawtCount = dawtCount;
     }
 
     [ServerCallback]

@@ -24,7 +24,7 @@ public class juggerHealthSkill: NetworkBehaviour {
             return;
         if (Vector3.Distance(transform.position, skb.owner1.transform.position) > 5)
         {
-            transform.position = Vector3.MoveTowards(transform.position, skb.owner1.transform.transform.position, 4 * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, skb.owner1.transform.position, 4 * Time.deltaTime);
         }
     }
 

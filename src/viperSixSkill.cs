@@ -21,7 +21,7 @@ public class viperSixSkill : NetworkBehaviour {
         // While disable is active, the object homes on the target at 10 units per second.
         if (disable.activeSelf)
         {
-            Vector3 t = new Vector3(skillBullet.target.transform.position.x,skillBullet.target.transform.position.y, skillBullet.target.transform.position.z);
+            Vector3 t = skillBullet.target.transform.position;
             transform.position = Vector3.MoveTowards(transform.position, t, speed);
             if(Vector3.Distance(t, transform.position) < range)
             {
