@@ -183,48 +183,48 @@ public class heroSkillBullet : NetworkBehaviour
         if (!NetworkServer.active)
             return;
 
-        GameObject[] her = GameObject.FindGameObjectsWithTag("hero");
+        GameObject[] heroes = GameObject.FindGameObjectsWithTag("hero");
 
-        foreach (GameObject add in her)
+        foreach (GameObject hero in heroes)
         {
             // With teamMate set, the owner also passes this check and can be hit by its own skill.
-            if ((teamMate || add != owner1) && add.GetComponent<heroControl>())
+            if ((teamMate || hero != owner1) && hero.GetComponent<heroControl>())
             {
                 // sven skips the range check and reaches every matching hero in the scene.
                 if (sven)
                 {
                     if (teamMate)
                     {
-                        if (add.GetComponent<heroControl>().Team == owner1.GetComponent<heroControl>().Team)
+                        if (hero.GetComponent<heroControl>().Team == owner1.GetComponent<heroControl>().Team)
                         {
-                            takeSkillDamage(add);
+                            takeSkillDamage(hero);
                         }
                     }
                     else
                     {
-                        if (add.GetComponent<heroControl>().Team != owner1.GetComponent<heroControl>().Team)
+                        if (hero.GetComponent<heroControl>().Team != owner1.GetComponent<heroControl>().Team)
                         {
-                            takeSkillDamage(add);
+                            takeSkillDamage(hero);
                         }
                     }
                 }
                 else
                 {
                     // Distance is measured from the owner, not from the bullet.
-                    if (Vector3.Distance(add.transform.position, owner1.transform.position) < range)
+                    if (Vector3.Distance(hero.transform.position, owner1.transform.position) < range)
                     {
                         if (teamMate)
                         {
-                            if (add.GetComponent<heroControl>().Team == owner1.GetComponent<heroControl>().Team)
+                            if (hero.GetComponent<heroControl>().Team == owner1.GetComponent<heroControl>().Team)
                             {
-                                takeSkillDamage(add);
+                                takeSkillDamage(hero);
                             }
                         }
                         else
                         {
-                            if (add.GetComponent<heroControl>().Team != owner1.GetComponent<heroControl>().Team)
+                            if (hero.GetComponent<heroControl>().Team != owner1.GetComponent<heroControl>().Team)
                             {
-                                takeSkillDamage(add);
+                                takeSkillDamage(hero);
                             }
                         }
                     }

@@ -39,8 +39,8 @@ public class items : MonoBehaviour
         }
         // Affordability is checked against the locally known gold. The charge itself goes through
         // a command.
-        int cost = GetComponent<levelKillDead>().gold;
-        if (single.Cost <= cost)
+        int gold = GetComponent<levelKillDead>().gold;
+        if (single.Cost <= gold)
         {
             itemPutPop(true, single);
             itemList.Add(single);
