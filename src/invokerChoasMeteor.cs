@@ -75,9 +75,9 @@ public class invokerChoasMeteor : NetworkBehaviour
         foreach (GameObject ga in gaList)
         {
             // Heroes with canCont false stay in the list but skip this tick's damage.
-            if (ga.gameObject.GetComponent<heroControl>().canCont)
+            if (ga.GetComponent<heroControl>().canCont)
             {
-                ga.gameObject.GetComponent<HealthArmor>().DeductHealth(hsb.damage / 2, hsb.owner1, false);
+                ga.GetComponent<HealthArmor>().DeductHealth(hsb.damage / 2, hsb.owner1, false);
             }
         }
     }

@@ -150,13 +150,13 @@ public class skills : NetworkBehaviour {
                 bullet = (GameObject)Instantiate(_skills[ind].skillBullet, fireStartTrans.position, fireStartTrans.rotation);
                 if(bullet.GetComponent<Rigidbody>())
                 {
-                    bullet.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity + fireStartTrans.transform.forward * 10;
+                    bullet.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity + fireStartTrans.forward * 10;
                 }
             }
             else if (ind == 1)
             {
                 bullet = (GameObject)Instantiate(_skills[ind].skillBullet, new Vector3(x,y,z), fireStartTrans.rotation);
-                bullet.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity + fireStartTrans.transform.forward * 5;
+                bullet.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity + fireStartTrans.forward * 5;
             }
             else if (ind == 2)
             {

@@ -53,10 +53,10 @@ public class tiny1 : NetworkBehaviour {
         foreach (GameObject g in gaList)
         {
             // Heroes whose canCont is false take no tick damage.
-            if (g.gameObject.GetComponent<heroControl>().canCont)
+            if (g.GetComponent<heroControl>().canCont)
             {
                 // Each tick deals a fifth of the skill damage.
-                g.gameObject.GetComponent<HealthArmor>().DeductHealth(hsb.damage/5, hsb.owner1, false);
+                g.GetComponent<HealthArmor>().DeductHealth(hsb.damage/5, hsb.owner1, false);
             }
         }
     }
