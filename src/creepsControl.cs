@@ -41,7 +41,7 @@ public class creepsControl : NetworkBehaviour
 	    // A target is kept only if it is not this object and is either not a hero, or a hero with
 	    // juggerHealth or canCont set. Otherwise the minion drops it, walks back to the waypoint
 	    // and picks again.
-	    if (target != null && target != gameObject && (target.GetComponent<heroControl>() == null || target.GetComponent<HealthArmor>().juggerHealth || target.GetComponent<heroControl>().canCont == true))
+	    if (target != null && target != gameObject && targetable(target))
         {
             // Out of attack range, it picks again from enteredHeros, which may give a nearer
             // enemy.
@@ -64,6 +64,11 @@ public class creepsControl : NetworkBehaviour
         }
        
 	}
+
+    bool targetable(GameObject obj)
+    {
+        return obj.GetComponent<heroControl>() == null || obj.GetComponent<HealthArmor>().juggerHealth || obj.GetComponent<heroControl>().canCont;
+    }
 
     void goTo(Transform targe)
     {
@@ -199,7 +204,7 @@ public class creepsControl : NetworkBehaviour
         GameObject obj = null;
         foreach (GameObject her in enteredHeros)
         {
-            if (her != null && (her.GetComponent<heroControl>() == null || her.GetComponent<HealthArmor>().juggerHealth || her.GetComponent<heroControl>().canCont))
+            if (her != null && targetable(her))
             {
                 // While Tower is set, the next live entry is taken whatever its distance, and its
                 // kind resets Tower. Example: with Tower false and [tower at 5, minion at 8], the
